@@ -31,6 +31,11 @@ namespace ATSIICore.Profiling
     /// </summary>
     public class XMLProfilingTargetDataSource : IProfilingTargetDataSource
     {
+        /// <summary>
+        /// Name of the profiling file in the data folder.
+        /// </summary>
+        public const string FILE_NAME = "ProfilingTargets.xml";
+
         private readonly string _strFilePath;
 
         /// <summary>
