@@ -4,8 +4,8 @@
 set -euo pipefail
 cd "$(dirname "$0")"
 
-PROJECTS=(stubs/Rhino.Mocks/Rhino.Mocks.csproj src/Core/Core.csproj)
-TEST_ASSEMBLIES=()
+PROJECTS=(stubs/Rhino.Mocks/Rhino.Mocks.csproj src/Core/Core.csproj src/JobTypeLibrary.csproj)
+TEST_ASSEMBLIES=(src/bin/Release/net48/JobTypeLibrary.dll)
 
 for project in "${PROJECTS[@]}"; do
     dotnet build "$project" -c Release -nologo -v quiet

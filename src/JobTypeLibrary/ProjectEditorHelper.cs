@@ -32,17 +32,21 @@ namespace JobTypeLibrary
 
         public virtual void ValidateFrontSheetPaperTargetColor(Project project)
         {
+            DeviceMeasurementCondition inksMc = GetExpectedMeasurementCondition(project, true, true);
             TargetColor tc = GetFrontSheetPaperTargetColor(project);
 
             ValidateIllumObsAndDensityStatusOf(project, tc);
+            ValidateMeasurementConditionOf(tc, inksMc);
             ValidateCalSpaceTypeOf(project, tc);
         }
 
         public virtual void ValidateBackSheetPaperTargetColor(Project project)
         {
+            DeviceMeasurementCondition inksMc = GetExpectedMeasurementCondition(project, false, true);
             TargetColor tc = GetBackSheetPaperTargetColor(project);
 
             ValidateIllumObsAndDensityStatusOf(project, tc);
+            ValidateMeasurementConditionOf(tc, inksMc);
             ValidateCalSpaceTypeOf(project, tc);
         }
 
@@ -51,6 +55,7 @@ namespace JobTypeLibrary
         // do not match the current project, a Validation Error is thrown.
         public virtual void ValidateFrontInks(Project project)
         {
+            DeviceMeasurementCondition inksMc = GetExpectedMeasurementCondition(project, true, true);
             for (int i = 0; i < project.ArrStrFrontInkColorNames.Length; i++)
             {
                 if (project.ArrStrFrontInkColorNames[i] != null && project.ArrStrFrontColorLibraryNames[i] != null)
@@ -59,6 +64,7 @@ namespace JobTypeLibrary
 
                     ValidateIllumObsAndDensityStatusOf(project, tc);
                     ValidateCalSpaceTypeOf(project, tc);
+                    ValidateMeasurementConditionOf(tc, inksMc);
                 }
             }
         }
@@ -104,6 +110,7 @@ namespace JobTypeLibrary
         // do not match the current project, a Validation Error is thrown.
         public virtual void ValidateBackInks(Project project)
         {
+            DeviceMeasurementCondition inksMc = GetExpectedMeasurementCondition(project, false, true);
             for (int i = 0; i < project.ArrStrBackInkColorNames.Length; i++)
             {
                 if (project.ArrStrBackInkColorNames[i] != null && project.ArrStrBackColorLibraryNames[i] != null)
@@ -112,6 +119,7 @@ namespace JobTypeLibrary
 
                     ValidateIllumObsAndDensityStatusOf(project, tc);
                     ValidateCalSpaceTypeOf(project, tc);
+                    ValidateMeasurementConditionOf(tc, inksMc);
                 }
             }
         }
@@ -233,6 +241,18 @@ namespace JobTypeLibrary
             if ((tc.GetCalibrationSpaceType() != ECalSpaceType.ECalSpaceTypeUnknown) && (project.CalSpaceType != tc.GetCalibrationSpaceType()))
             {
                 throw new ExceptionInvalidTargetColorCalSpace(tc.ColorName, tc.ColorGroupName, tc.GetCalibrationSpaceType(), project.CalSpaceType);
+            }
+        }
+
+        /// <summary>
+        /// The side's targets must share the measurement condition of its first ink; an unknown
+        /// condition (no ink selected) is not checked.
+        /// </summary>
+        private static void ValidateMeasurementConditionOf(TargetColor tc, DeviceMeasurementCondition inksMc)
+        {
+            if (inksMc != DeviceMeasurementCondition.eUnknown && tc.DensitometricMeasurementCondition != inksMc)
+            {
+                throw new ExceptionInvalidTargetColorMeasurementCondition(tc.ColorName, tc.ColorGroupName, tc.DensitometricMeasurementCondition, inksMc);
             }
         }
 

@@ -4,7 +4,6 @@ using NUnit.Framework;
 using XRite.ColorEnumerations;
 using XRite.ColorEnumerations.ColorStructs;
 using XRite.Utility.Application;
-using XRite.Utility.Rhino;
 using XRite.Utility.TestingFixtures;
 using Rhino.Mocks;
 using ATSIICore.ColorLibrary;

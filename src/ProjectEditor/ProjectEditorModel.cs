@@ -2,7 +2,6 @@ using System;
 using System.Collections;
 
 using ATSIICore;
-using ATSIICore.ColorBar;
 using ATSIICore.ColorLibrary;
 using ATSIICore.Notes;
 using ATSIICore.Targets;

@@ -1,4 +1,3 @@
-using ATSIICore.TargetTolerance;
 using ATSIICore.WideTolerance;
 using JobData;
 using XRite.Utility;

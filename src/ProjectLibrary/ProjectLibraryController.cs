@@ -25,7 +25,6 @@ using XRite.UI.TigerStudio.Dialogs;
 using ProjectEditor;
 using PressInterface;
 using ATSIICore.Measurement;
-using ATSIICore.Measurement.Capricorn;
 using XRite.Localization;
 using JobTypeLibrary;
 using XRite.Utility.IniFile;

@@ -7,17 +7,14 @@ using System.Windows.Forms;
 using ATSIICore;
 using ATSIICore.Help;
 using ATSIICore.Jobs;
-using ATSIICore.Properties;
 using ATSIICore.WideTolerance;
 using GenericGUI;
-using JobTypeLibrary.Properties;
 using ProjectEditor;
 using ProjectLibrary;
 using XRite.UI;
 using XRite.UI.Scalable.Control;
 using XRite.UI.TigerStudio;
 using XRite.UI.TigerStudio.Buttons;
-using XRite.UI.XRGA.Resources;
 using XRite.Help.UI;
 using XRite.UI.TigerStudio.ListBox;
 using XRite.UI.TigerStudio.TabbedControl;
@@ -36,6 +33,7 @@ namespace JobTypeLibrary.View
         PnlEditProjectSheetSide _pnlSheetSideInfo;
         Shower _shower;
         private ProjectEditorController _projectEditorController;
+        private FrontWideToleranceView _frontWideToleranceView;
         #endregion
 
         #region Events
@@ -371,26 +369,24 @@ namespace JobTypeLibrary.View
 
         public void SetTopColorBarMaxKey(int zoneCount)
         {
+            _pnlSheetSideInfo.SetColorBarMaxKey(zoneCount);
+            _topSheetSideInfo.SetColorBarMaxKey(zoneCount);
         }
 
         public void SetBottomColorBarMaxKey(int zoneCount)
         {
+            _bottomSheetSideInfo.SetColorBarMaxKey(zoneCount);
         }
 
         /// <summary>
-        /// The top-side tolerance view follows the visible layout, so callers get the panel the
-        /// user is actually editing.
+        /// The top-side tolerance view serves both front panels, because it is asked for before
+        /// the press decides which layout the user edits.
         /// </summary>
         public IWideToleranceView TopWideToleranceView
         {
             get
             {
-                if (_perfectingSheetInfo.Visible == false)
-                {
-                    return _pnlSheetSideInfo;
-                }
-                return _topSheetSideInfo;
-
+                return _frontWideToleranceView ?? (_frontWideToleranceView = new FrontWideToleranceView(_pnlSheetSideInfo, _topSheetSideInfo));
             }
         }
 
@@ -537,6 +533,15 @@ namespace JobTypeLibrary.View
             }
         }
 
+        /// <summary>
+        /// Opens the template's profiling window through the editor's controller.
+        /// </summary>
+        private void OnProfilingClicked(object sender, EventArgs e)
+        {
+            projectEditorController.ProfilingButtonClickedEvenHandler();
+            _btnProfiling.Selected = false;
+        }
+
         private static string GetString(string key)
         {
             return ResourceBundleProjectLibrary
@@ -570,6 +575,7 @@ namespace JobTypeLibrary.View
             ComponentResourceManager resources = new ComponentResourceManager(typeof(FrmEditProjectTemplate));
             this._btnSave = new BtnActionHighlighted();
             this._btnCancel = new BtnAction();
+            this._btnProfiling = new BtnAction();
             this._lstBoxPress = new ScalableListBox();
             this._colorSwatch = new ColorSwatch();
             this._lblDensityStatus = new ScalableLabel();
@@ -617,6 +623,12 @@ namespace JobTypeLibrary.View
             this._btnCancel.XRiteFontStyle = EFontStyle.Regular;
             this._btnCancel.XRiteFontType = EFontType.AvenirNext;
             this._btnCancel.Click += new EventHandler(OnCancelClicked);
+            // 
+            // _btnProfiling
+            // 
+            resources.ApplyResources(this._btnProfiling, "_btnProfiling");
+            this._btnProfiling.Name = "_btnProfiling";
+            this._btnProfiling.Click += new EventHandler(OnProfilingClicked);
             // 
             // _lstBoxPress
             // 
@@ -720,6 +732,7 @@ namespace JobTypeLibrary.View
             this.Controls.Add(this._lstBoxPress);
             this.Controls.Add(this._btnSave);
             this.Controls.Add(this._btnCancel);
+            this.Controls.Add(this._btnProfiling);
             this.Controls.Add(this._perfectingSheetInfo);
             this.Name = "FrmEditProjectTemplate";
             this.Controls.SetChildIndex(this._perfectingSheetInfo, 0);
@@ -742,6 +755,7 @@ namespace JobTypeLibrary.View
         private IContainer components;
         private BtnActionHighlighted _btnSave;
         private BtnAction _btnCancel;
+        private BtnAction _btnProfiling;
         private ScalableListBox _lstBoxPress;
         private ColorSwatch _colorSwatch;
         private ScalableLabel _lblDensityStatus;
@@ -750,6 +764,42 @@ namespace JobTypeLibrary.View
         private ScalableTabControl _perfectingSheetInfo;
         private PantoneLiveLogoVSmall _plLogo;
         #endregion
+
+        /// <summary>
+        /// Shows the front factor in the single-side and the top panel, and reports an edit made
+        /// in either.
+        /// </summary>
+        private class FrontWideToleranceView : IWideToleranceView
+        {
+            private readonly PnlEditProjectSheetSide[] _panels;
+
+            public event GenericEventHandler ValueUpdated;
+
+            public FrontWideToleranceView(params PnlEditProjectSheetSide[] panels)
+            {
+                _panels = panels;
+                foreach (PnlEditProjectSheetSide panel in panels)
+                {
+                    panel.ValueUpdated += () =>
+                    {
+                        SetValue(panel.GetValue());
+                        ValueUpdated?.Invoke();
+                    };
+                }
+            }
+
+            public bool Visible { get; set; }
+
+            public void SetMinValue(double d) => Array.ForEach(_panels, panel => panel.SetMinValue(d));
+
+            public void SetMaxValue(double d) => Array.ForEach(_panels, panel => panel.SetMaxValue(d));
+
+            public void SetValue(double d) => Array.ForEach(_panels, panel => panel.SetValue(d));
+
+            public void SetWideToleranceLabelBasedOnBackAndFront(string strFrontOrBack) => Array.ForEach(_panels, panel => panel.SetWideToleranceLabelBasedOnBackAndFront(strFrontOrBack));
+
+            public double GetValue() => _panels[0].GetValue();
+        }
 
         #region IEditProjectTemplateView Members
 

@@ -9,17 +9,10 @@ using ATSIICore.Inks;
 using ATSIICore.WideTolerance;
 using ATSIICore.Standards.G7;
 using ATSIICore.Standards;
-using ATSIICore.UI.Common;
-using ATSIICore.UI.Common.ATSIICommon;
-using ATSIICore.UI.Common.FileUtilities;
 using ATSIICore;
 using ATSIICore.Targets;
 using ColorBar;
 using GenericGUI;
-using JobTypeLibrary.Presenter;
-using ProfileLibraryMPL.TvI;
-using ProfileLibraryMPL.UI;
-using ProfileLibraryMPL.UI.ErrorUI;
 using ProjectEditor;
 using ProjectLibrary;
 using XRite.UI;
@@ -30,7 +23,6 @@ using XRite.Utility;
 using XRite.Utility.Collections;
 using ATSIICore.UI.ColorBars;
 using XRite.UI.TigerStudio.Buttons;
-using XRite.UI.TigerStudio.Buttons.GP;
 using XRite.UI.TigerStudio.Dialogs;
 
 namespace JobTypeLibrary.View
@@ -444,6 +436,17 @@ namespace JobTypeLibrary.View
                     }
                 });
             }
+        }
+
+        /// <summary>
+        /// The press's zone count is the highest key the zone control offers.
+        /// </summary>
+        public void SetColorBarMaxKey(int zoneCount)
+        {
+            SynchronizedInvokeHelper.ExecuteOnCreateThread(this, delegate
+            {
+                _pnlGripperTailZoneControl.MaximumKey = zoneCount.ToString(CultureInfo.InvariantCulture);
+            });
         }
         #endregion public properties
         public PnlEditProjectSheetSide()

@@ -5,7 +5,6 @@ using ATSIICore.Targets;
 using ColorLibrary.UI;
 using XRite.ColorEnumerations;
 using XRite.Utility.Application;
-using XRite.Utility.Logger;
 using ATSIICore;
 
 namespace ProjectEditor.PaperColorChooser
