@@ -76,8 +76,8 @@ namespace JobTypeLibrary.View
         }
         #endregion
         /// <summary>
-        /// The setter passes the controller only to the single-side panel. The top and bottom
-        /// panels take whatever value this property holds when InitializePerfectingSheetSides runs.
+        /// The setter passes the controller to the single-side, top and bottom panels, whose G7
+        /// check reads the inks through it.
         /// </summary>
         public ProjectEditorController projectEditorController
         {
@@ -85,6 +85,8 @@ namespace JobTypeLibrary.View
             set
             {
                 _pnlSheetSideInfo.projectEditorController = value;
+                _topSheetSideInfo.projectEditorController = value;
+                _bottomSheetSideInfo.projectEditorController = value;
                 _projectEditorController = value;
             }
         }
