@@ -4,7 +4,7 @@
 set -euo pipefail
 cd "$(dirname "$0")"
 
-PROJECTS=(stubs/Rhino.Mocks/Rhino.Mocks.csproj src/Core/Core.csproj src/JobTypeLibrary.csproj)
+PROJECTS=(stubs/Rhino.Mocks/Rhino.Mocks.csproj src/Core/Core.csproj src/JobTypeLibrary.csproj src/JobTypeEditor/JobTypeEditor.csproj)
 TEST_ASSEMBLIES=(src/bin/Release/net48/JobTypeLibrary.dll)
 
 for project in "${PROJECTS[@]}"; do
