@@ -6,121 +6,96 @@ using System.Xml.Linq;
 namespace ATSIICore.Profiling
 {
     /// <summary>
-    /// Reads one list of the profiling file: a Profiling element holding Targets, Environments
-    /// and Options elements, each with child elements carrying an Id and a Name. A missing file or
-    /// list has no items.
+    /// One list of the profiling file, read-only: a Profiling element holding Targets,
+    /// Environments and Options elements, each with child elements carrying an Id and a Name. A
+    /// missing file or list has no items; the file is read only when it is used.
     /// </summary>
-    internal static class ProfilingFile
+    public abstract class XMLProfilingList<T> where T : ProfilingItem
     {
-        /// <summary>
-        /// The items of the list of that name, in the file's order.
-        /// </summary>
-        public static T[] ReadItems<T>(string strFilePath, string strListName, Func<int, string, T> create)
+        private readonly string _strFilePath;
+        private readonly string _strListName;
+        private readonly Func<int, string, T> _create;
+
+        protected XMLProfilingList(string strFilePath, string strListName, Func<int, string, T> create)
         {
-            if (!File.Exists(strFilePath))
-            {
-                return new T[0];
-            }
-            XElement list = XDocument.Load(strFilePath).Root.Element(strListName);
-            return list == null ? new T[0] : list.Elements().Select(item => create((int)item.Attribute("Id"), (string)item.Attribute("Name"))).ToArray();
+            _strFilePath = strFilePath;
+            _strListName = strListName;
+            _create = create;
+        }
+
+        /// <summary>The list's items, in the file's order.</summary>
+        protected T[] Items()
+        {
+            XElement list = File.Exists(_strFilePath) ? XDocument.Load(_strFilePath).Root.Element(_strListName) : null;
+            return list == null ? new T[0] : list.Elements().Select(item => _create((int)item.Attribute("Id"), (string)item.Attribute("Name"))).ToArray();
+        }
+
+        /// <summary>The item with that id, or null.</summary>
+        protected T Find(int id)
+        {
+            return Items().FirstOrDefault(item => item.Id == id);
+        }
+
+        /// <summary>The item of that name, or null.</summary>
+        protected T Find(string name)
+        {
+            return Items().FirstOrDefault(item => item.Name == name);
         }
     }
 
     /// <summary>
-    /// The profiling targets of the profiling file (its Targets list); read-only.
+    /// The profiling targets of the profiling file (its Targets list).
     /// </summary>
-    public class XMLProfilingTargetDataSource : IProfilingTargetDataSource
+    public class XMLProfilingTargetDataSource : XMLProfilingList<ProfilingTargetItem>, IProfilingTargetDataSource
     {
         /// <summary>
         /// Name of the profiling file in the data folder.
         /// </summary>
         public const string FILE_NAME = "ProfilingTargets.xml";
 
-        private readonly string _strFilePath;
-
-        /// <summary>
-        /// The targets in the file at that path; the file is read only when it is used.
-        /// </summary>
         public XMLProfilingTargetDataSource(string strFilePath)
+            : base(strFilePath, "Targets", (id, name) => new ProfilingTargetItem(id, name))
         {
-            _strFilePath = strFilePath;
         }
 
-        public ProfilingTargetItem[] GetProfilingTargets()
-        {
-            return ProfilingFile.ReadItems(_strFilePath, "Targets", (id, name) => new ProfilingTargetItem(id, name));
-        }
+        public ProfilingTargetItem[] GetProfilingTargets() => Items();
 
-        public ProfilingTargetItem GetProfilingTarget(int id)
-        {
-            return GetProfilingTargets().FirstOrDefault(item => item.Id == id);
-        }
+        public ProfilingTargetItem GetProfilingTarget(int id) => Find(id);
 
-        public ProfilingTargetItem GetProfilingTarget(string name)
-        {
-            return GetProfilingTargets().FirstOrDefault(item => item.Name == name);
-        }
+        public ProfilingTargetItem GetProfilingTarget(string name) => Find(name);
     }
 
     /// <summary>
-    /// The profiling environments of the profiling file (its Environments list); read-only.
+    /// The profiling environments of the profiling file (its Environments list).
     /// </summary>
-    public class XMLProfilingEnvironmentDataSource : IProfilingEnvironmentDataSource
+    public class XMLProfilingEnvironmentDataSource : XMLProfilingList<ProfilingEnvironmentItem>, IProfilingEnvironmentDataSource
     {
-        private readonly string _strFilePath;
-
-        /// <summary>
-        /// The environments in the file at that path; the file is read only when it is used.
-        /// </summary>
         public XMLProfilingEnvironmentDataSource(string strFilePath)
+            : base(strFilePath, "Environments", (id, name) => new ProfilingEnvironmentItem(id, name))
         {
-            _strFilePath = strFilePath;
         }
 
-        public ProfilingEnvironmentItem[] GetProfilingEnvironments()
-        {
-            return ProfilingFile.ReadItems(_strFilePath, "Environments", (id, name) => new ProfilingEnvironmentItem(id, name));
-        }
+        public ProfilingEnvironmentItem[] GetProfilingEnvironments() => Items();
 
-        public ProfilingEnvironmentItem GetProfilingEnvironment(int id)
-        {
-            return GetProfilingEnvironments().FirstOrDefault(item => item.Id == id);
-        }
+        public ProfilingEnvironmentItem GetProfilingEnvironment(int id) => Find(id);
 
-        public ProfilingEnvironmentItem GetProfilingEnvironment(string name)
-        {
-            return GetProfilingEnvironments().FirstOrDefault(item => item.Name == name);
-        }
+        public ProfilingEnvironmentItem GetProfilingEnvironment(string name) => Find(name);
     }
 
     /// <summary>
-    /// The profiling options of the profiling file (its Options list); read-only.
+    /// The profiling options of the profiling file (its Options list).
     /// </summary>
-    public class XMLProfilingOptionsDataSource : IProfilingOptionsDataSource
+    public class XMLProfilingOptionsDataSource : XMLProfilingList<ProfilingOptionsItem>, IProfilingOptionsDataSource
     {
-        private readonly string _strFilePath;
-
-        /// <summary>
-        /// The options in the file at that path; the file is read only when it is used.
-        /// </summary>
         public XMLProfilingOptionsDataSource(string strFilePath)
+            : base(strFilePath, "Options", (id, name) => new ProfilingOptionsItem(id, name))
         {
-            _strFilePath = strFilePath;
         }
 
-        public ProfilingOptionsItem[] GetProfilingOptionsItems()
-        {
-            return ProfilingFile.ReadItems(_strFilePath, "Options", (id, name) => new ProfilingOptionsItem(id, name));
-        }
+        public ProfilingOptionsItem[] GetProfilingOptionsItems() => Items();
 
-        public ProfilingOptionsItem GetProfilingOptions(int id)
-        {
-            return GetProfilingOptionsItems().FirstOrDefault(item => item.Id == id);
-        }
+        public ProfilingOptionsItem GetProfilingOptions(int id) => Find(id);
 
-        public ProfilingOptionsItem GetProfilingOptions(string name)
-        {
-            return GetProfilingOptionsItems().FirstOrDefault(item => item.Name == name);
-        }
+        public ProfilingOptionsItem GetProfilingOptions(string name) => Find(name);
     }
 }

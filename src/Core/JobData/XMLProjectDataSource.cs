@@ -11,6 +11,7 @@ using ATSIICore.Measurement;
 using ATSIICore.Profiling;
 using ATSIICore.Util;
 using GenericGUI;
+using XRite.Utility;
 using XRite.ColorEnumerations;
 using XRite.Utility.Application;
 
@@ -35,8 +36,6 @@ namespace JobData
 
         #region Element names
 
-        private const string ROOT = "ProjectTemplates";
-        private const string TEMPLATE = "ProjectTemplate";
         private const string NAME = "Name";
         private const string LIBRARY = "Library";
         private const string ID = "Id";
@@ -46,6 +45,7 @@ namespace JobData
         #endregion
 
         private readonly string _strFileName;
+        private readonly NamedElementFile _file;
         private readonly IProfilingTargetDataSource _profilingTargetDataSource;
         private readonly string _strDataFolder;
 
@@ -53,6 +53,7 @@ namespace JobData
             : base(configurationSettings, pressToolOptions, ats2INIFile, defaultSystemCalSpaceType)
         {
             _strFileName = strFileName;
+            _file = new NamedElementFile(strFileName, "ProjectTemplates", "ProjectTemplate", "project template");
             _profilingTargetDataSource = profilingTargetDataSource;
             _strDataFolder = (configurationSettings ?? new ConfigurationSettings()).DataFolder;
         }
@@ -61,35 +62,31 @@ namespace JobData
 
         public override ArrayList ListProjectNames()
         {
-            return new ArrayList(Load().Root.Elements(TEMPLATE).Select(e => (string)e.Attribute(NAME)).ToList());
+            return _file.ListNames();
         }
 
         public override Project LoadProject(string name)
         {
             Project project = new Project(false);
-            ReadProject(FindTemplate(Load(), name), project);
+            ReadProject(_file.Get(_file.Load(), name), project);
             return project;
         }
 
         public override void StoreProject(Project jt)
         {
-            XDocument document = Load();
-            XElement existing = document.Root.Elements(TEMPLATE).FirstOrDefault(e => (string)e.Attribute(NAME) == jt.StrName);
+            // A template replacing one of the same name keeps that one's id; a new one gets a free id.
+            XDocument document = _file.Load();
+            XElement existing = _file.Find(document, jt.StrName);
+            int[] ids = _file.Items(document).Select(e => (int)e.Attribute(ID)).ToArray();
             if (existing != null)
             {
                 jt.iProjectID = (int)existing.Attribute(ID);
-                existing.ReplaceWith(WriteProject(jt));
             }
-            else
+            else if (jt.iProjectID <= 0 || ids.Contains(jt.iProjectID))
             {
-                int[] ids = document.Root.Elements(TEMPLATE).Select(e => (int)e.Attribute(ID)).ToArray();
-                if (jt.iProjectID <= 0 || ids.Contains(jt.iProjectID))
-                {
-                    jt.iProjectID = ids.Length == 0 ? 1 : ids.Max() + 1;
-                }
-                document.Root.Add(WriteProject(jt));
+                jt.iProjectID = ids.Length == 0 ? 1 : ids.Max() + 1;
             }
-            Save(document);
+            _file.Store(WriteProject(jt));
         }
 
         /// <summary>
@@ -98,8 +95,7 @@ namespace JobData
         /// </summary>
         public void StoreProject(Project project, EFileExistsMode mode)
         {
-            bool bExists = Load().Root.Elements(TEMPLATE).Any(e => (string)e.Attribute(NAME) == project.StrName);
-            if (!bExists || new Shower(null).PopupYesNoMessageBox(
+            if (_file.Find(_file.Load(), project.StrName) == null || new Shower(null).PopupYesNoMessageBox(
                     string.Format("{0} already holds a project template named [{1}]. Replace it?", Path.GetFileName(_strFileName), project.StrName),
                     "Replace Project Template"))
             {
@@ -109,18 +105,12 @@ namespace JobData
 
         public override void RemoveProject(string name)
         {
-            XDocument document = Load();
-            FindTemplate(document, name).Remove();
-            Save(document);
+            _file.Remove(name);
         }
 
         public override int RenameProject(string str, string str2)
         {
-            XDocument document = Load();
-            XElement template = FindTemplate(document, str);
-            template.SetAttributeValue(NAME, str2);
-            Save(document);
-            return (int)template.Attribute(ID);
+            return (int)_file.Rename(str, str2).Attribute(ID);
         }
 
         public override Job CreateJobFromProject(string name, string strNewProjectName, PressLoader pressLoader, bool bUseDensityOnlyWhenOKSheetNotSet, bool bIsDensityOnlyApp, bool bApplyColorbarShift, EApplicationType applicationType, IInstrumentOpticsType opticsType)
@@ -157,7 +147,7 @@ namespace JobData
 
         private XElement WriteProject(Project project)
         {
-            return new XElement(TEMPLATE,
+            return new XElement("ProjectTemplate",
                 new XAttribute(NAME, project.StrName ?? ""),
                 new XAttribute(ID, project.iProjectID),
                 Optional("Press", project.StrPress),
@@ -251,33 +241,6 @@ namespace JobData
         private static double ParseDouble(XElement element)
         {
             return double.Parse(element.Value, CultureInfo.InvariantCulture);
-        }
-
-        #endregion
-
-        #region File
-
-        /// <summary>
-        /// The file's document; an empty one when the file does not exist yet.
-        /// </summary>
-        private XDocument Load()
-        {
-            return File.Exists(_strFileName) ? XDocument.Load(_strFileName) : new XDocument(new XElement(ROOT));
-        }
-
-        private void Save(XDocument document)
-        {
-            document.Save(_strFileName);
-        }
-
-        private static XElement FindTemplate(XDocument document, string name)
-        {
-            XElement template = document.Root.Elements(TEMPLATE).FirstOrDefault(e => (string)e.Attribute(NAME) == name);
-            if (template == null)
-            {
-                throw new ApplicationException(string.Format("No project template named [{0}] was found.", name));
-            }
-            return template;
         }
 
         #endregion

@@ -1,9 +1,8 @@
 using System;
 using System.Collections;
-using System.IO;
-using System.Linq;
 using System.Xml.Linq;
 using PressInterface;
+using XRite.Utility;
 
 namespace PressLibrary.Data
 {
@@ -14,30 +13,22 @@ namespace PressLibrary.Data
     /// </summary>
     public class XMLPressDataSource : PressDataSource
     {
-        #region Fields
-        private const string ROOT = "Presses";
-        private const string PRESS = "Press";
         private const string NAME = "Name";
-        private readonly string _strFilePath;
-        #endregion
+        private readonly NamedElementFile _file;
 
         /// <summary>
         /// The press library in the file at that path; the file is read only when it is used.
         /// </summary>
         public XMLPressDataSource(string strFilePath)
         {
-            _strFilePath = strFilePath;
+            _file = new NamedElementFile(strFilePath, "Presses", "Press", "press");
         }
 
         #region PressDataSource
 
         public override Press LoadPress(string name)
         {
-            XElement press = FindPress(LoadDocument(), name);
-            if (press == null)
-            {
-                throw new ApplicationException("Press not found: " + name);
-            }
+            XElement press = _file.Get(_file.Load(), name);
             return PressFactory.Create(name, (string)press.Attribute("Description"),
                 (EPressType)Enum.Parse(typeof(EPressType), (string)press.Attribute("Type")),
                 (int)press.Attribute("ZoneCount"), (double)press.Attribute("ZoneWidth"), (double)press.Attribute("FirstZoneOffset"),
@@ -47,14 +38,13 @@ namespace PressLibrary.Data
 
         public override ArrayList ListPressNames()
         {
-            return new ArrayList(LoadDocument().Root.Elements(PRESS).Select(press => (string)press.Attribute(NAME)).ToList());
+            return _file.ListNames();
         }
 
         public override int StorePress(Press press)
         {
-            XDocument document = LoadDocument();
             PressPerfected perfected = press as PressPerfected;
-            XElement element = new XElement(PRESS,
+            _file.Store(new XElement("Press",
                 new XAttribute(NAME, press.Name),
                 new XAttribute("Description", press.Description ?? ""),
                 new XAttribute("Type", press.GetPressType().ToString()),
@@ -64,47 +54,19 @@ namespace PressLibrary.Data
                 new XAttribute("InkUnits", press.GetInkUnits()),
                 new XAttribute("PrintsFront", press.PrintsFront),
                 new XAttribute("PrintsBack", press.PrintsBack),
-                new XAttribute("TumblerLocation", perfected != null ? perfected.TumblerLocation : -1));
-
-            XElement existing = FindPress(document, press.Name);
-            if (existing != null)
-            {
-                existing.ReplaceWith(element);
-            }
-            else
-            {
-                document.Root.Add(element);
-            }
-            document.Save(_strFilePath);
+                new XAttribute("TumblerLocation", perfected != null ? perfected.TumblerLocation : -1)));
             return 0;
         }
 
         public override int RenamePress(string strCurrentName, string strNewName)
         {
-            XDocument document = LoadDocument();
-            XElement press = FindPress(document, strCurrentName);
-            if (press == null)
-            {
-                throw new ApplicationException("Press not found: " + strCurrentName);
-            }
-            if (strNewName != strCurrentName && FindPress(document, strNewName) != null)
-            {
-                throw new ApplicationException("A press named " + strNewName + " already exists");
-            }
-            press.SetAttributeValue(NAME, strNewName);
-            document.Save(_strFilePath);
+            _file.Rename(strCurrentName, strNewName);
             return 0;
         }
 
         public override void RemovePress(string name)
         {
-            XDocument document = LoadDocument();
-            XElement press = FindPress(document, name);
-            if (press != null)
-            {
-                press.Remove();
-                document.Save(_strFilePath);
-            }
+            _file.Remove(name);
         }
 
         /// <summary>
@@ -113,20 +75,6 @@ namespace PressLibrary.Data
         public override bool CanRemovePress(string name)
         {
             return true;
-        }
-
-        #endregion
-
-        #region Private helpers
-
-        private XDocument LoadDocument()
-        {
-            return File.Exists(_strFilePath) ? XDocument.Load(_strFilePath) : new XDocument(new XElement(ROOT));
-        }
-
-        private static XElement FindPress(XDocument document, string name)
-        {
-            return document.Root.Elements(PRESS).FirstOrDefault(press => (string)press.Attribute(NAME) == name);
         }
 
         #endregion
