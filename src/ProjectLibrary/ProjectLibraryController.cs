@@ -518,6 +518,7 @@ namespace ProjectLibrary
                                 {
                                     FrmEditName frmGetName = new FrmEditName();
                                     frmGetName.TitleText = ResourceBundleProjectLibrary.GetResourceBundleProjectLibrary().GetString("Import") + " " + m_model.GetLibraryType();
+                                    frmGetName.Load += FrmChangeNameLoad;
                                     if (GetGoodItemNameInformation(frmGetName))
                                     {
                                         project.StrName = frmGetName.ItemName;

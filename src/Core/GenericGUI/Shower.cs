@@ -35,16 +35,11 @@ namespace GenericGUI
         }
 
         /// <summary>
-        /// Shows the exception's message, and its inner exception's message when it has one.
+        /// Shows the exception's own message.
         /// </summary>
         public virtual void PopupErrorMessageBox(Exception ex)
         {
-            string text = ex.Message;
-            if (ex.InnerException != null)
-            {
-                text += Environment.NewLine + Environment.NewLine + ex.InnerException.Message;
-            }
-            MessageBox.Show(_parent, text, "Error", MessageBoxButtons.OK, MessageBoxIcon.Error);
+            MessageBox.Show(_parent, ex.Message, "Error", MessageBoxButtons.OK, MessageBoxIcon.Error);
         }
 
         /// <summary>
