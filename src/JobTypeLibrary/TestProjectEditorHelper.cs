@@ -99,6 +99,7 @@ namespace JobTypeLibrary
         /// Unspecified/DINVgc is an illuminant/observer and density-status pair the helper rejects.
         /// The target's own data (D50_2/StatusE) plays no part in this.
         /// </summary>
+        [Test]
         public void TestValidateFrontSheetPaperTargetColorInvalidObs()
         {
             TemplateColorGroup group = new TemplateColorGroup { Name = "lib" };

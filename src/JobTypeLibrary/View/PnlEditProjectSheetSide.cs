@@ -647,6 +647,7 @@ namespace JobTypeLibrary.View
         {
             FrmScoringOptions frmScoringOptions = new FrmScoringOptions();
             DialogResult result = frmScoringOptions.ShowDialog(); 
+            frmScoringOptions.Dispose();
 
             // The button is cleared after the dialog closes, whatever result it returned.
             btnScoringOptions1.Selected = false;
