@@ -1,5 +1,5 @@
 #!/usr/bin/env bash
-# Builds every project, runs the NUnit tests of the test assemblies under Xvfb and prints
+# Builds every project, runs the NUnit tests of the test assemblies on an Xvfb display and prints
 # "N passed, N failed" on a line of its own. Exits non-zero on a build error or a failed test.
 set -euo pipefail
 cd "$(dirname "$0")"
@@ -19,8 +19,22 @@ fi
 RUNNER="$HOME/.nuget/packages/nunit.consolerunner/3.16.3/tools/nunit3-console.exe"
 RESULT="$(pwd)/TestResult.xml"
 rm -f "$RESULT"
+# An X server of the tests' own, on the first display number that is free; the tests start once it
+# says it is ready (SIGUSR1), and its messages are shown if it can't be had.
+XVFB_LOG="$(mktemp)"
+trap : USR1
+for display in $(seq 99 199); do
+    [ -e "/tmp/.X$display-lock" ] && continue
+    (trap '' USR1; exec Xvfb ":$display" -screen 0 1280x1024x24 -nolisten tcp >>"$XVFB_LOG" 2>&1) &
+    xvfb_pid=$!
+    wait "$xvfb_pid" || :
+    kill -0 "$xvfb_pid" 2>/dev/null && break
+    xvfb_pid=
+done
+[ -n "$xvfb_pid" ] || { cat "$XVFB_LOG"; echo "Xvfb failed to start"; exit 1; }
+trap 'kill "$xvfb_pid" 2>/dev/null; rm -f "$XVFB_LOG"' EXIT
 set +e
-xvfb-run -a mono "$RUNNER" "${TEST_ASSEMBLIES[@]}" --noheader --result="$RESULT"
+DISPLAY=":$display" mono "$RUNNER" "${TEST_ASSEMBLIES[@]}" --noheader --result="$RESULT"
 status=$?
 set -e
 [ -f "$RESULT" ] || { echo "no test result was written"; exit 1; }
