@@ -18,26 +18,56 @@ fi
 
 RUNNER="$HOME/.nuget/packages/nunit.consolerunner/3.16.3/tools/nunit3-console.exe"
 RESULT="$(pwd)/TestResult.xml"
-rm -f "$RESULT"
-# An X server of the tests' own, on the first display number that is free; the tests start once it
-# says it is ready (SIGUSR1), and its messages are shown if it can't be had.
+# An X server of the tests' own, on the first display number that is free and that a client can
+# open (through its local socket, else through TCP on this machine). The tests start once the server
+# says it is ready (SIGUSR1); its messages and the sockets are shown where it can't be had. A run
+# whose tests could not open the display is shown and made once more on a new server.
 XVFB_LOG="$(mktemp)"
+xvfb_pid=
+trap 'if [ -n "$xvfb_pid" ]; then kill "$xvfb_pid" 2>/dev/null; fi; rm -f "$XVFB_LOG"' EXIT
 trap : USR1
-for display in $(seq 99 199); do
-    [ -e "/tmp/.X$display-lock" ] && continue
-    (trap '' USR1; exec Xvfb ":$display" -screen 0 1280x1024x24 -nolisten tcp >>"$XVFB_LOG" 2>&1) &
-    xvfb_pid=$!
-    wait "$xvfb_pid" || :
-    kill -0 "$xvfb_pid" 2>/dev/null && break
+show_display() {
+    echo "--- Xvfb :$display (pid ${xvfb_pid:-none}), DISPLAY=$display_name"; cat "$XVFB_LOG"
+    ls -la /tmp/.X11-unix 2>&1 || :; grep -a 'X11' /proc/net/unix || :; ps -eo pid,user,args | grep -a '[X]vfb' || :
+}
+stop_display() {
+    kill "$xvfb_pid" 2>/dev/null || :; wait "$xvfb_pid" || :
     xvfb_pid=
+}
+start_display() {
+    local started=0
+    for display in $(seq "$1" 199); do
+        [ -e "/tmp/.X$display-lock" ] && continue
+        (trap '' USR1; exec Xvfb ":$display" -screen 0 1280x1024x24 -listen tcp >>"$XVFB_LOG" 2>&1) &
+        xvfb_pid=$!
+        wait "$xvfb_pid" || :
+        if kill -0 "$xvfb_pid" 2>/dev/null; then
+            for display_name in ":$display" "127.0.0.1:$display"; do
+                DISPLAY="$display_name" xdpyinfo >/dev/null 2>>"$XVFB_LOG" && return 0
+            done
+            show_display
+            stop_display
+            started=$((started + 1))
+            [ "$started" -lt 3 ] || break
+        fi
+        xvfb_pid=
+    done
+    cat "$XVFB_LOG"; echo "no Xvfb display could be opened"; exit 1
+}
+display=99
+for run in 1 2; do
+    rm -f "$RESULT"
+    start_display "$display"
+    set +e
+    DISPLAY="$display_name" mono "$RUNNER" "${TEST_ASSEMBLIES[@]}" --noheader --result="$RESULT"
+    status=$?
+    set -e
+    [ -f "$RESULT" ] || { echo "no test result was written"; exit 1; }
+    grep -q 'Could not open display' "$RESULT" || break
+    show_display
+    stop_display
+    display=$((display + 1))
 done
-[ -n "$xvfb_pid" ] || { cat "$XVFB_LOG"; echo "Xvfb failed to start"; exit 1; }
-trap 'kill "$xvfb_pid" 2>/dev/null; rm -f "$XVFB_LOG"' EXIT
-set +e
-DISPLAY=":$display" mono "$RUNNER" "${TEST_ASSEMBLIES[@]}" --noheader --result="$RESULT"
-status=$?
-set -e
-[ -f "$RESULT" ] || { echo "no test result was written"; exit 1; }
 passed=$(grep -o -m1 '<test-run [^>]*' "$RESULT" | grep -o ' passed="[0-9]*"' | grep -o '[0-9]*')
 failed=$(grep -o -m1 '<test-run [^>]*' "$RESULT" | grep -o ' failed="[0-9]*"' | grep -o '[0-9]*')
 echo "$passed passed, $failed failed"
