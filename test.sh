@@ -24,7 +24,7 @@ RESULT="$(pwd)/TestResult.xml"
 # whose tests could not open the display is shown and made once more on a new server.
 XVFB_LOG="$(mktemp)"
 xvfb_pid=
-trap 'if [ -n "$xvfb_pid" ]; then kill "$xvfb_pid" 2>/dev/null; fi; rm -f "$XVFB_LOG"' EXIT
+trap '[ -z "$xvfb_pid" ] || stop_display; rm -f "$XVFB_LOG"' EXIT
 trap : USR1
 show_display() {
     echo "--- Xvfb :$display (pid ${xvfb_pid:-none}), DISPLAY=$display_name"; cat "$XVFB_LOG"
