@@ -12,7 +12,6 @@ using PressInterface;
 using PressLibrary.Data;
 using ProfileLibraryMPL;
 using XRite.ColorEnumerations;
-using JobData;
 
 namespace ProjectEditor
 {

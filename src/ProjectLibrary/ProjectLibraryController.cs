@@ -116,7 +116,7 @@ namespace ProjectLibrary
 
             _projectEditorController = new ProjectEditorController
                                        (
-                                           (IProjectTemplateControlView)_frmProjectEditor,
+                                           _frmProjectEditor,
                                            _projectEditorModel,
                                            bCreateNewProjectTemplate,
                                            m_shower,

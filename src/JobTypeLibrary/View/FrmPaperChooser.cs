@@ -192,7 +192,7 @@ namespace JobTypeLibrary.View
 
                 foreach (TargetColor tc in targetColors)
                 {
-                    ListBoxItem item = new ListBoxItem((ITargetColorContainer)tc);
+                    ListBoxItem item = new ListBoxItem(tc);
                     _availableColors.Add(item, tc);
                     _lstBoxTargets.AddItem(item);
                 }

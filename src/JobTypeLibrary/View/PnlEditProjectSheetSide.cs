@@ -91,8 +91,7 @@ namespace JobTypeLibrary.View
             catch (Exception)
             {
                 //if it fails, return an empty list
-                compatibleColorBars = new ArrayList();
-                return compatibleColorBars;
+                return new ArrayList();
             }
             return compatibleColorBars;
         }
@@ -113,8 +112,7 @@ namespace JobTypeLibrary.View
             catch (Exception)
             {
                 //if it fails, return an empty list
-                compatibleColorBars = new ArrayList();
-                return compatibleColorBars;
+                return new ArrayList();
             }
             return compatibleColorBars;
         }
@@ -349,7 +347,7 @@ namespace JobTypeLibrary.View
 
             // Keys are distinct ink wells, so several solids on the same well count once. For
             // example, solids on wells 1, 1, 2 and 3 give 3, which fails.
-            return (from some in inkHolder.Keys select some).ToList().Count >= 4;
+            return inkHolder.Count >= 4;
         }
 
         private bool ColorBarHasPaperPatch()
@@ -452,7 +450,7 @@ namespace JobTypeLibrary.View
         public PnlEditProjectSheetSide()
         {
             InitializeComponent();
-            _errorShower = new GenericGUI.Shower((IWin32Window)this);
+            _errorShower = new GenericGUI.Shower(this);
             // The data source must exist before any compatibility check runs, because the static
             // and dynamic checks use it without a null test.
             _cbDataSource = _dataSourceFactory.CreateTemplateColorBarDataSource();
@@ -646,7 +644,7 @@ namespace JobTypeLibrary.View
         private void btnScoringOptions1_Click(object sender, EventArgs e)
         {
             FrmScoringOptions frmScoringOptions = new FrmScoringOptions();
-            DialogResult result = frmScoringOptions.ShowDialog(); 
+            frmScoringOptions.ShowDialog();
             frmScoringOptions.Dispose();
 
             // The button is cleared after the dialog closes, whatever result it returned.
