@@ -861,7 +861,7 @@ namespace ProjectEditor
 
 	    #region Profiling Methods
 		
-		public void ProfilingButtonClickedEvenHandler()
+		public void ProfilingButtonClickedEventHandler()
 		{
 			try
 			{

@@ -77,7 +77,7 @@ namespace ProjectEditor
 
 		#endregion
 
-        public ColorBarDataSourceFactory GetColorBarDataSource()
+        public ColorBarDataSourceFactory GetColorBarDataSourceFactory()
     	{
             return _colorBarDataSourceFactory;
         }

@@ -6,7 +6,7 @@ namespace ProjectEditor
 {
 	public class ProjectWideToleranceBuilder
 	{
-        public virtual void Build(IWideToleranceView view1, IWideToleranceView view2, Project jt)
+        public virtual void Build(IWideToleranceView frontView, IWideToleranceView backView, Project jt)
         {
             // The two views are handed the front and the back factor, in that order.
             IWideToleranceFactor toleranceFactorFront = new ProjectWideToleranceFactor(jt, true);
@@ -14,8 +14,8 @@ namespace ProjectEditor
 
             // The presenters are not kept here, so they must stay alive through their own links to
             // the views.
-            new WideTolerancePresenter(view1, new WideToleranceModel(toleranceFactorFront));
-            new WideTolerancePresenter(view2, new WideToleranceModel(toleranceFactorBack));
+            new WideTolerancePresenter(frontView, new WideToleranceModel(toleranceFactorFront));
+            new WideTolerancePresenter(backView, new WideToleranceModel(toleranceFactorBack));
         }
 	}
 

@@ -1369,7 +1369,7 @@ namespace ProjectLibrary
 
                 #region RenameProjectTemplate
 
-                public override int RenameProject(string str, string str2)
+                public override int RenameProject(string strCurrentName, string strNewName)
                 {
                     return 0;
                 }

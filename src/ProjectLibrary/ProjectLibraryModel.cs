@@ -219,16 +219,16 @@ namespace ProjectLibrary
         //load list of projects from a single external project file.
         public virtual JobData.Project[] GetProjects(string fName, IConfigurationSettings configurationSettings, PressToolOptionsFromIniFile pressToolIniFile, ATS2IniFile ats2INIFile, IDefaultSystemCalSpaceType defaultSystemCalSpaceType)
         {
-            JobData.XMLProjectDataSource XMLProjectDataSource = _factory.CreateXMLProjectDataSource(fName, _profilingTargetDataSource, configurationSettings, pressToolIniFile, ats2INIFile, defaultSystemCalSpaceType);
+            JobData.XMLProjectDataSource xmlProjectDataSource = _factory.CreateXMLProjectDataSource(fName, _profilingTargetDataSource, configurationSettings, pressToolIniFile, ats2INIFile, defaultSystemCalSpaceType);
             // Names are listed first so the array can be sized exactly; a file with no templates
             // gives an empty array, not null.
-            ArrayList projectNames = XMLProjectDataSource.ListProjectNames();
+            ArrayList projectNames = xmlProjectDataSource.ListProjectNames();
             JobData.Project[] projects = new JobData.Project[projectNames.Count];
             for (int x = 0; x < projectNames.Count; x++)
             {
                 // Each name is loaded from the same XML source in list order, so projects[x]
                 // matches projectNames[x].
-                projects[x] = XMLProjectDataSource.LoadProject((string)projectNames[x]);
+                projects[x] = xmlProjectDataSource.LoadProject((string)projectNames[x]);
             }
 
             return projects;

@@ -43,7 +43,7 @@ namespace JobData
         public abstract void RemoveProject(string name);
 
         /// <summary>Renames a stored template; returns its id.</summary>
-        public abstract int RenameProject(string str, string str2);
+        public abstract int RenameProject(string strCurrentName, string strNewName);
 
         /// <summary>
         /// The job the press program runs from the stored template of that name: a copy of the

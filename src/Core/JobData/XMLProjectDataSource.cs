@@ -108,9 +108,9 @@ namespace JobData
             _file.Remove(name);
         }
 
-        public override int RenameProject(string str, string str2)
+        public override int RenameProject(string strCurrentName, string strNewName)
         {
-            return (int)_file.Rename(str, str2).Attribute(ID);
+            return (int)_file.Rename(strCurrentName, strNewName).Attribute(ID);
         }
 
         public override Job CreateJobFromProject(string name, string strNewProjectName, PressLoader pressLoader, bool bUseDensityOnlyWhenOKSheetNotSet, bool bIsDensityOnlyApp, bool bApplyColorbarShift, EApplicationType applicationType, IInstrumentOpticsType opticsType)

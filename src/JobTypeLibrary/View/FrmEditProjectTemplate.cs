@@ -527,11 +527,11 @@ namespace JobTypeLibrary.View
         /// The clicked item must be one added by SetPressList. Any other item makes the dictionary
         /// lookup throw KeyNotFoundException.
         /// </summary>
-        private void OnPressSelected(ListBoxItem obj)
+        private void OnPressSelected(ListBoxItem item)
         {
             if (SelectedPressIndexChanged != null)
             {
-                SelectedPressIndexChanged(_availablePresses[obj]);
+                SelectedPressIndexChanged(_availablePresses[item]);
             }
         }
 
@@ -540,7 +540,7 @@ namespace JobTypeLibrary.View
         /// </summary>
         private void OnProfilingClicked(object sender, EventArgs e)
         {
-            projectEditorController.ProfilingButtonClickedEvenHandler();
+            projectEditorController.ProfilingButtonClickedEventHandler();
             _btnProfiling.Selected = false;
         }
 

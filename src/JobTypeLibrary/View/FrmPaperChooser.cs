@@ -231,14 +231,14 @@ namespace JobTypeLibrary.View
             Close();
         }
 
-        private void OnLibrarySelected(ListBoxItem obj)
+        private void OnLibrarySelected(ListBoxItem item)
         {
-            ColorLibrarySelected?.Invoke(obj.Name);
+            ColorLibrarySelected?.Invoke(item.Name);
         }
 
-        private void OnPaperTargetSelected(ListBoxItem obj)
+        private void OnPaperTargetSelected(ListBoxItem item)
         {
-            ColorSelected?.Invoke(obj.Name);
+            ColorSelected?.Invoke(item.Name);
         }
 
         #endregion

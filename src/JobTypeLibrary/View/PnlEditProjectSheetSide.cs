@@ -125,24 +125,24 @@ namespace JobTypeLibrary.View
         public bool isStaticG7CompatibleColorBar(String name)
         {
             Set tPatchSigs = _cbDataSource.LoadColorBarDefinition(name).GetTPatchSignaturesSet();
-            Boolean grayBalanceHighlightRange = false, grayBalanceHightlightContrast = false, grayBalanceShadowContrast = false;
+            Boolean grayBalanceHighlightRange = false, grayBalanceHighlightContrast = false, grayBalanceShadowContrast = false;
             
-            foreach (TPatchSignature patchSIg in tPatchSigs)
+            foreach (TPatchSignature patchSig in tPatchSigs)
             {
-                if (_g7Utility.IsGrayBalanceHighlightRange(patchSIg))
+                if (_g7Utility.IsGrayBalanceHighlightRange(patchSig))
                 {
                     grayBalanceHighlightRange = true;
                 }
-                else if (_g7Utility.IsGrayBalanceHighlightContrast(patchSIg))
+                else if (_g7Utility.IsGrayBalanceHighlightContrast(patchSig))
                 {
-                    grayBalanceHightlightContrast = true;
+                    grayBalanceHighlightContrast = true;
                 }
-                else if (_g7Utility.IsGrayBalanceShadowContrast(patchSIg))
+                else if (_g7Utility.IsGrayBalanceShadowContrast(patchSig))
                 {
                     grayBalanceShadowContrast = true;
                 }
                 // if all boolean values are true, this color bar meets the static compatibility criteria
-                if (grayBalanceHightlightContrast && grayBalanceHighlightRange && grayBalanceShadowContrast)
+                if (grayBalanceHighlightContrast && grayBalanceHighlightRange && grayBalanceShadowContrast)
                 {
                     return true;
                 }
@@ -165,15 +165,15 @@ namespace JobTypeLibrary.View
             Set tPatchSigs = _cbDataSource.LoadColorBarDefinition(name).GetTPatchSignaturesSet();
             Boolean cmy300 = false, paperPatch = false;
             
-            foreach (TPatchSignature patchSIg in tPatchSigs)
+            foreach (TPatchSignature patchSig in tPatchSigs)
             {
                 //checks for paper patch
-                if (patchSIg.PatchType == EPatchType.TPatch_Paper)
+                if (patchSig.PatchType == EPatchType.TPatch_Paper)
                 {
                     paperPatch = true;
                 }
                 //checks for cmy300 patch
-                else if (_g7Utility.IsGrayBalanceCMY300(patchSIg))
+                else if (_g7Utility.IsGrayBalanceCMY300(patchSig))
                 {
                     cmy300 = true;
                 }
@@ -540,7 +540,7 @@ namespace JobTypeLibrary.View
             this._btnInkPicker.Selected = false;
         }
 
-        void OnWideToleranceChanged(double obj)
+        void OnWideToleranceChanged(double value)
         {
             // The new value is not passed on. Listeners read it back through GetValue.
             if (this.ValueUpdated != null)
@@ -549,14 +549,14 @@ namespace JobTypeLibrary.View
             }
         }
 
-        private void OnColorBarSelected(ListBoxItem obj)
+        private void OnColorBarSelected(ListBoxItem item)
         {
             Action<string> changed = ColorBarSelected;
             if (changed != null)
             {
-                // obj must be an item added by SetAvailableColorBars. Any other item makes the
+                // item must be one added by SetAvailableColorBars. Any other item makes the
                 // indexer throw.
-                changed(_availableColorBars[obj]);
+                changed(_availableColorBars[item]);
             }
         }
         #endregion event handlers
