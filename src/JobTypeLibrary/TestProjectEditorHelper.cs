@@ -104,11 +104,11 @@ namespace JobTypeLibrary
         {
             TemplateColorGroup group = new TemplateColorGroup { Name = "lib" };
             List<ColorData> list = new List<ColorData>() { new ColorData(new CIELABCOORD(45.25, -57.94, 18.92), EIllumObs.D50_2, EDensityStatus.StatusE, ECalSpaceType.Reflection) };
-            TargetColor inkTarget = TargetColor.CreateSolid("ink", group, 0, null, list);
+            TargetColor paperTarget = TargetColor.CreateSolid("ink", group, 0, null, list);
             // The factory is still expected to be called with the rejected pair, so the load
             // happens before the rejection.
             Expect.Call(colorDataSourceFactoryMock.CreateTemplateColorDataSource(EIllumObs.Unspecified, EDensityStatus.DINVgc, EApplicationType.JobTypeEditor)).Return(colorDataSourceMock);
-            Expect.Call(colorDataSourceMock.LoadTargetColor("Some Name", "Some Lib")).Return(inkTarget);
+            Expect.Call(colorDataSourceMock.LoadTargetColor("Some Name", "Some Lib")).Return(paperTarget);
             ReplayAndVerify(delegate
             {
                 project.EIllObs = EIllumObs.Unspecified;
@@ -131,11 +131,11 @@ namespace JobTypeLibrary
         {
             TemplateColorGroup group = new TemplateColorGroup { Name = "lib" };
             List<ColorData> list = new List<ColorData>() { new ColorData(new CIELABCOORD(45.25, -57.94, 18.92), EIllumObs.D50_2, EDensityStatus.StatusE, ECalSpaceType.Reflection) };
-            TargetColor inkTarget = TargetColor.CreateSolid("ink", group, 0, null, list);
+            TargetColor paperTarget = TargetColor.CreateSolid("ink", group, 0, null, list);
             // This is the same rejected pair as the front-paper case, but read from the back paper
             // fields.
             Expect.Call(colorDataSourceFactoryMock.CreateTemplateColorDataSource(EIllumObs.Unspecified, EDensityStatus.DINVgc, EApplicationType.JobTypeEditor)).Return(colorDataSourceMock);
-            Expect.Call(colorDataSourceMock.LoadTargetColor("Some Name", "Some Lib")).Return(inkTarget);
+            Expect.Call(colorDataSourceMock.LoadTargetColor("Some Name", "Some Lib")).Return(paperTarget);
             ReplayAndVerify(delegate
             {
                 project.EIllObs = EIllumObs.Unspecified;

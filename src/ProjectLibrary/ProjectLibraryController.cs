@@ -1782,10 +1782,10 @@ namespace ProjectLibrary
 
             #endregion
 
-            #region TestDeleteNoCBSelected
+            #region TestDeleteNoItemSelected
 
             [Test]
-            public void TestDeleteNoCBSelected()
+            public void TestDeleteNoItemSelected()
             {
                 m_model.m_bIsItemSelectionListSelected = false;
                 m_controller.DeleteEventHandler();
@@ -1800,8 +1800,8 @@ namespace ProjectLibrary
             [Test]
             public void TestCancelEventHandler()
             {
-                FrmProjectEditorMock m_frmProjectEditor = new FrmProjectEditorMock();
-                m_controller._frmProjectEditor = m_frmProjectEditor;
+                FrmProjectEditorMock frmProjectEditor = new FrmProjectEditorMock();
+                m_controller._frmProjectEditor = frmProjectEditor;
                 m_controller.OnCancelEditProjectTemplate();
             }
 
@@ -1811,19 +1811,19 @@ namespace ProjectLibrary
             [Test]
             public void TestSaveEventHandler()
             {
-                FrmProjectEditorMock m_frmProjectEditor = new FrmProjectEditorMock();
-                m_controller._frmProjectEditor = m_frmProjectEditor;
-                ProjectEditorControllerMock m_projectEditorController = new ProjectEditorControllerMock();
-                m_controller._projectEditorController = m_projectEditorController;
-                ProjectEditorModelMock m_projectEditorModel = new ProjectEditorModelMock();
+                FrmProjectEditorMock frmProjectEditor = new FrmProjectEditorMock();
+                m_controller._frmProjectEditor = frmProjectEditor;
+                ProjectEditorControllerMock projectEditorController = new ProjectEditorControllerMock();
+                m_controller._projectEditorController = projectEditorController;
+                ProjectEditorModelMock projectEditorModel = new ProjectEditorModelMock();
                 Project project = new Project(false);
-                m_projectEditorModel.m_project = project;
-                m_controller._projectEditorModel = m_projectEditorModel;
+                projectEditorModel.m_project = project;
+                m_controller._projectEditorModel = projectEditorModel;
 
                 m_controller.OnSaveProjectTemplate();
 
-                Assert.IsTrue(m_projectEditorController.m_bValidateDataCalled);
-                Assert.AreSame(m_model.m_projectWriteProject, m_projectEditorModel.m_project);
+                Assert.IsTrue(projectEditorController.m_bValidateDataCalled);
+                Assert.AreSame(m_model.m_projectWriteProject, projectEditorModel.m_project);
             }
 
             #endregion
@@ -1833,22 +1833,22 @@ namespace ProjectLibrary
             [Test]
             public void TestSaveEventHandlerError()
             {
-                FrmProjectEditorMock m_frmProjectEditor = new FrmProjectEditorMock();
-                m_controller._frmProjectEditor = m_frmProjectEditor;
-                ProjectEditorControllerMock m_projectEditorController = new ProjectEditorControllerMock();
-                m_projectEditorController.m_exValidateData = new ApplicationException("gotcha");
-                m_controller._projectEditorController = m_projectEditorController;
-                ProjectEditorModelMock m_projectEditorModel = new ProjectEditorModelMock();
+                FrmProjectEditorMock frmProjectEditor = new FrmProjectEditorMock();
+                m_controller._frmProjectEditor = frmProjectEditor;
+                ProjectEditorControllerMock projectEditorController = new ProjectEditorControllerMock();
+                projectEditorController.m_exValidateData = new ApplicationException("gotcha");
+                m_controller._projectEditorController = projectEditorController;
+                ProjectEditorModelMock projectEditorModel = new ProjectEditorModelMock();
                 Project project = new Project(false);
-                m_projectEditorModel.m_project = project;
-                m_controller._projectEditorModel = m_projectEditorModel;
+                projectEditorModel.m_project = project;
+                m_controller._projectEditorModel = projectEditorModel;
 
                 m_controller.OnSaveProjectTemplate();
 
-                Assert.IsTrue(m_projectEditorController.m_bValidateDataCalled);
+                Assert.IsTrue(projectEditorController.m_bValidateDataCalled);
                 Assert.IsNull(m_model.m_projectWriteProject);
-                Assert.AreSame(m_projectEditorController.m_exValidateData, m_showerMock.m_exPopupErrorMessageBox);
-                Assert.IsFalse(m_frmProjectEditor.SaveSelected);
+                Assert.AreSame(projectEditorController.m_exValidateData, m_showerMock.m_exPopupErrorMessageBox);
+                Assert.IsFalse(frmProjectEditor.SaveSelected);
             }
 
             #endregion
@@ -2005,7 +2005,7 @@ namespace ProjectLibrary
             {
                 _currentSystemCalSpaceTypeMock.CurrentCalSpaceValue = ECalSpaceType.eCalSpaceTypeCMYK;
 
-                ProjectLibraryControllerMock m_controllerMock = new ProjectLibraryControllerMock
+                ProjectLibraryControllerMock controllerMock = new ProjectLibraryControllerMock
                     (
                     m_libraryUserControl,
                     _actionsViewMock,
@@ -2019,7 +2019,7 @@ namespace ProjectLibrary
                     _defaultSystemCalSpaceTypeMock
                     );
 
-                m_controllerMock.m_strGetGoodItemNameInformation = "GoodName";
+                controllerMock.m_strGetGoodItemNameInformation = "GoodName";
 
                 _actionsViewMock.CreateEnabled = false;
                 _actionsViewMock.EditEnabled = false;
@@ -2031,18 +2031,18 @@ namespace ProjectLibrary
 
                 m_libraryUserControl.m_arrayListSelectionList = null;
 
-                m_controllerMock.m_bGetGoodItemNameInformation = true;
-                m_controllerMock.CreateEventHandler();
+                controllerMock.m_bGetGoodItemNameInformation = true;
+                controllerMock.CreateEventHandler();
 
-                Assert.IsNotNull(m_controllerMock._frmProjectEditor);
-                Assert.IsNotNull(m_controllerMock._projectEditorController);
-                Assert.IsNotNull(m_controllerMock._projectEditorModel);
-                Assert.AreSame("GoodName", m_controllerMock._projectEditorModel.Project.StrName);
-                Assert.AreEqual(EIllumObs.eTypeIlluminantCOBserver, m_controllerMock._projectEditorModel.Project.EIllObs);
-                Assert.AreEqual(EDensityStatus.eTypeStatusAT, m_controllerMock._projectEditorModel.Project.EDensityStatus);
+                Assert.IsNotNull(controllerMock._frmProjectEditor);
+                Assert.IsNotNull(controllerMock._projectEditorController);
+                Assert.IsNotNull(controllerMock._projectEditorModel);
+                Assert.AreSame("GoodName", controllerMock._projectEditorModel.Project.StrName);
+                Assert.AreEqual(EIllumObs.eTypeIlluminantCOBserver, controllerMock._projectEditorModel.Project.EIllObs);
+                Assert.AreEqual(EDensityStatus.eTypeStatusAT, controllerMock._projectEditorModel.Project.EDensityStatus);
 
                 Assert.IsTrue(m_showerMock.m_bPopupDialogAndBlockCalled);
-                Assert.AreSame(m_controllerMock._frmProjectEditor, m_showerMock.m_poppedUpForm);
+                Assert.AreSame(controllerMock._frmProjectEditor, m_showerMock.m_poppedUpForm);
 
                 Assert.IsNotNull(m_libraryUserControl.m_arrayListSelectionList);
 
@@ -2054,7 +2054,7 @@ namespace ProjectLibrary
                 Assert.IsTrue(_actionsViewMock.ImportEnabled);
                 Assert.IsTrue(_actionsViewMock.RenameEnabled);
 
-                Assert.AreEqual(ECalSpaceType.eCalSpaceTypeCMYK, m_controllerMock._projectEditorModel.Project.CalSpaceType);
+                Assert.AreEqual(ECalSpaceType.eCalSpaceTypeCMYK, controllerMock._projectEditorModel.Project.CalSpaceType);
             }
 
             #endregion
@@ -2066,7 +2066,7 @@ namespace ProjectLibrary
             {
                 _currentSystemCalSpaceTypeMock.CurrentCalSpaceValue = ECalSpaceType.eCalSpaceTypeCMYK2;
 
-                ProjectLibraryControllerMock m_controllerMock = new ProjectLibraryControllerMock
+                ProjectLibraryControllerMock controllerMock = new ProjectLibraryControllerMock
                     (
                     m_libraryUserControl,
                     _actionsViewMock,
@@ -2080,7 +2080,7 @@ namespace ProjectLibrary
                     _defaultSystemCalSpaceTypeMock
                     );
 
-                m_controllerMock.m_strGetGoodItemNameInformation = "GoodName";
+                controllerMock.m_strGetGoodItemNameInformation = "GoodName";
 
                 _actionsViewMock.CreateEnabled = false;
                 _actionsViewMock.EditEnabled = false;
@@ -2092,10 +2092,10 @@ namespace ProjectLibrary
 
                 m_libraryUserControl.m_arrayListSelectionList = null;
 
-                m_controllerMock.m_bGetGoodItemNameInformation = true;
-                m_controllerMock.CreateEventHandler();
+                controllerMock.m_bGetGoodItemNameInformation = true;
+                controllerMock.CreateEventHandler();
 
-                Assert.AreEqual(ECalSpaceType.eCalSpaceTypeCMYK2, m_controllerMock._projectEditorModel.Project.CalSpaceType);
+                Assert.AreEqual(ECalSpaceType.eCalSpaceTypeCMYK2, controllerMock._projectEditorModel.Project.CalSpaceType);
             }
 
             #endregion
@@ -2107,7 +2107,7 @@ namespace ProjectLibrary
             {
                 _currentSystemCalSpaceTypeMock.CurrentCalSpaceValue = ECalSpaceType.eCalSpaceTypeGrayTint;
 
-                ProjectLibraryControllerMock m_controllerMock = new ProjectLibraryControllerMock
+                ProjectLibraryControllerMock controllerMock = new ProjectLibraryControllerMock
                     (
                     m_libraryUserControl,
                     _actionsViewMock,
@@ -2121,7 +2121,7 @@ namespace ProjectLibrary
                     _defaultSystemCalSpaceTypeMock
                     );
 
-                m_controllerMock.m_strGetGoodItemNameInformation = "GoodName";
+                controllerMock.m_strGetGoodItemNameInformation = "GoodName";
 
                 _actionsViewMock.CreateEnabled = false;
                 _actionsViewMock.EditEnabled = false;
@@ -2133,10 +2133,10 @@ namespace ProjectLibrary
 
                 m_libraryUserControl.m_arrayListSelectionList = null;
 
-                m_controllerMock.m_bGetGoodItemNameInformation = true;
-                m_controllerMock.CreateEventHandler();
+                controllerMock.m_bGetGoodItemNameInformation = true;
+                controllerMock.CreateEventHandler();
 
-                Assert.AreEqual(ECalSpaceType.eCalSpaceTypeGrayTint, m_controllerMock._projectEditorModel.Project.CalSpaceType);
+                Assert.AreEqual(ECalSpaceType.eCalSpaceTypeGrayTint, controllerMock._projectEditorModel.Project.CalSpaceType);
             }
 
             #endregion
@@ -2146,7 +2146,7 @@ namespace ProjectLibrary
             [Test]
             public void TestCreateHandlerCancel()
             {
-                ProjectLibraryControllerMock m_controllerMock = new ProjectLibraryControllerMock
+                ProjectLibraryControllerMock controllerMock = new ProjectLibraryControllerMock
                     (
                     m_libraryUserControl,
                     _actionsViewMock,
@@ -2169,10 +2169,10 @@ namespace ProjectLibrary
                 _actionsViewMock.ImportEnabled = false;
                 _actionsViewMock.RenameEnabled = false;
 
-                m_controllerMock.m_bGetGoodItemNameInformation = false;
-                m_controllerMock.CreateEventHandler();
+                controllerMock.m_bGetGoodItemNameInformation = false;
+                controllerMock.CreateEventHandler();
 
-                Assert.IsTrue(m_controllerMock.m_bGetGoodItemNameInformationCalled);
+                Assert.IsTrue(controllerMock.m_bGetGoodItemNameInformationCalled);
                 Assert.IsFalse(m_showerMock.m_bPopupDialogAndBlockCalled);
 
                 Assert.IsFalse(_actionsViewMock.CreateEnabled);
@@ -2192,7 +2192,7 @@ namespace ProjectLibrary
             public void TestDuplicateEventHandler()
             {
                 m_model.m_bIsItemSelectionListSelected = true;
-                ProjectLibraryControllerMock m_controllerMock = new ProjectLibraryControllerMock
+                ProjectLibraryControllerMock controllerMock = new ProjectLibraryControllerMock
                     (
                     m_libraryUserControl,
                     _actionsViewMock,
@@ -2206,15 +2206,15 @@ namespace ProjectLibrary
                     _defaultSystemCalSpaceTypeMock
                     );
 
-                m_controllerMock.m_strGetGoodItemNameInformation = "GoodName";
-                m_controllerMock.m_bGetGoodItemNameInformation = true;
+                controllerMock.m_strGetGoodItemNameInformation = "GoodName";
+                controllerMock.m_bGetGoodItemNameInformation = true;
 
                 Project project = new Project(false);
                 m_model.m_selectedProject = project;
 
-                m_controllerMock.DuplicateEventHandler();
+                controllerMock.DuplicateEventHandler();
 
-                Assert.IsTrue(m_controllerMock.m_bGetGoodItemNameInformationCalled);
+                Assert.IsTrue(controllerMock.m_bGetGoodItemNameInformationCalled);
                 Assert.AreEqual("GoodName", project.StrName);
                 Assert.IsTrue(m_showerMock.m_bPopupDialogAndBlockCalled);
             }
@@ -2227,7 +2227,7 @@ namespace ProjectLibrary
             public void TestDuplicateEventHandlerNotSelected()
             {
                 m_model.m_bIsItemSelectionListSelected = true;
-                ProjectLibraryControllerMock m_controllerMock = new ProjectLibraryControllerMock
+                ProjectLibraryControllerMock controllerMock = new ProjectLibraryControllerMock
                     (
                     m_libraryUserControl,
                     _actionsViewMock,
@@ -2241,12 +2241,12 @@ namespace ProjectLibrary
                     _defaultSystemCalSpaceTypeMock
                     );
 
-                m_controllerMock.m_strGetGoodItemNameInformation = "GoodName";
-                m_controllerMock.m_bGetGoodItemNameInformation = false;
+                controllerMock.m_strGetGoodItemNameInformation = "GoodName";
+                controllerMock.m_bGetGoodItemNameInformation = false;
 
-                m_controllerMock.DuplicateEventHandler();
+                controllerMock.DuplicateEventHandler();
 
-                Assert.IsTrue(m_controllerMock.m_bGetGoodItemNameInformationCalled);
+                Assert.IsTrue(controllerMock.m_bGetGoodItemNameInformationCalled);
                 Assert.IsFalse(m_showerMock.m_bPopupDialogAndBlockCalled);
             }
 
@@ -2258,7 +2258,7 @@ namespace ProjectLibrary
             public void TestDuplicateEventHandlerBadProject()
             {
                 m_model.m_bIsItemSelectionListSelected = true;
-                ProjectLibraryControllerMock m_controllerMock = new ProjectLibraryControllerMock
+                ProjectLibraryControllerMock controllerMock = new ProjectLibraryControllerMock
                     (
                     m_libraryUserControl,
                     _actionsViewMock,
@@ -2272,14 +2272,14 @@ namespace ProjectLibrary
                     _defaultSystemCalSpaceTypeMock
                     );
 
-                m_controllerMock.m_strGetGoodItemNameInformation = "GoodName";
-                m_controllerMock.m_bGetGoodItemNameInformation = true;
+                controllerMock.m_strGetGoodItemNameInformation = "GoodName";
+                controllerMock.m_bGetGoodItemNameInformation = true;
 
                 m_model.m_exGetSelectedProject = new Exception("gotcha");
 
-                m_controllerMock.DuplicateEventHandler();
+                controllerMock.DuplicateEventHandler();
 
-                Assert.IsTrue(m_controllerMock.m_bGetGoodItemNameInformationCalled);
+                Assert.IsTrue(controllerMock.m_bGetGoodItemNameInformationCalled);
                 Assert.IsFalse(m_showerMock.m_bPopupDialogAndBlockCalled);
                 Assert.AreSame(m_model.m_exGetSelectedProject, m_showerMock.m_exPopupErrorMessageBox);
             }
@@ -2292,7 +2292,7 @@ namespace ProjectLibrary
             public void TestDuplicateEventHandlerCancelName()
             {
                 m_model.m_bIsItemSelectionListSelected = true;
-                ProjectLibraryControllerMock m_controllerMock = new ProjectLibraryControllerMock
+                ProjectLibraryControllerMock controllerMock = new ProjectLibraryControllerMock
                     (
                     m_libraryUserControl,
                     _actionsViewMock,
@@ -2306,12 +2306,12 @@ namespace ProjectLibrary
                     _defaultSystemCalSpaceTypeMock
                     );
 
-                m_controllerMock.m_strGetGoodItemNameInformation = "GoodName";
-                m_controllerMock.m_bGetGoodItemNameInformation = false;
+                controllerMock.m_strGetGoodItemNameInformation = "GoodName";
+                controllerMock.m_bGetGoodItemNameInformation = false;
 
-                m_controllerMock.DuplicateEventHandler();
+                controllerMock.DuplicateEventHandler();
 
-                Assert.IsTrue(m_controllerMock.m_bGetGoodItemNameInformationCalled);
+                Assert.IsTrue(controllerMock.m_bGetGoodItemNameInformationCalled);
                 Assert.IsFalse(m_showerMock.m_bPopupDialogAndBlockCalled);
             }
 
@@ -2418,10 +2418,10 @@ namespace ProjectLibrary
 
             #endregion
 
-            #region TestImportEventHandler1
+            #region TestImportEventHandlerOneProject
 
             [Test]
-            public void TestImportEventHandler1()
+            public void TestImportEventHandlerOneProject()
             {
                 m_model.m_bIsItemSelectionListSelected = false;
                 Project project = new Project(false);
@@ -2462,10 +2462,10 @@ namespace ProjectLibrary
 
             #endregion
 
-            #region TestImportEventHandler2
+            #region TestImportEventHandlerThreeProjects
 
             [Test]
-            public void TestImportEventHandler2()
+            public void TestImportEventHandlerThreeProjects()
             {
                 m_model.m_bIsItemSelectionListSelected = false;
                 Project project = new Project(false);
@@ -2510,10 +2510,10 @@ namespace ProjectLibrary
 
             #endregion
 
-            #region TestImportEventHandler5
+            #region TestImportEventHandlerNoProjectsInFile
 
             [Test]
-            public void TestImportEventHandler5()
+            public void TestImportEventHandlerNoProjectsInFile()
             {
                 m_model.m_bIsItemSelectionListSelected = false;
                 m_model.m_exGetSelectedProject = new Exception("gotcha");
@@ -2545,10 +2545,10 @@ namespace ProjectLibrary
 
             #endregion
 
-            #region TestImportEventHandler6
+            #region TestImportEventHandlerOverwriteExisting
 
             [Test]
-            public void TestImportEventHandler6()
+            public void TestImportEventHandlerOverwriteExisting()
             {
                 // Yes on a clashing name overwrites it under the same name, so the project is
                 // written once and unchanged.
