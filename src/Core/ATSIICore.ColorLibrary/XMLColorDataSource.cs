@@ -381,9 +381,9 @@ namespace ATSIICore.ColorLibrary
             bool isPantoneLive = !string.IsNullOrEmpty(plPaletteOID);
             group.SetAttributeValue(NAME, name);
             group.SetAttributeValue(PALETTE_OID, isPantoneLive ? plPaletteOID : null);
-            group.SetAttributeValue(PALETTE_VERSION, isPantoneLive ? (object)plVersion : null);
+            group.SetAttributeValue(PALETTE_VERSION, isPantoneLive ? plVersion : null);
             group.SetAttributeValue(PALETTE_EXPIRATION, isPantoneLive ? plExpiration : null);
-            group.SetAttributeValue(PALETTE_STATUS, isPantoneLive ? (object)plStatus : null);
+            group.SetAttributeValue(PALETTE_STATUS, isPantoneLive ? plStatus : null);
         }
 
         private TargetColor ReadColor(XElement color)

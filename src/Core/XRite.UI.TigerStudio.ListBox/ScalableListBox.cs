@@ -176,8 +176,8 @@ namespace XRite.UI.TigerStudio.ListBox
             right = PaintMark(g, item.DynamicG7Compatible, "G7 dynamic", markFont, row, right, textColor);
             right = PaintMark(g, item.G7Compatible, "G7", markFont, row, right, textColor);
 
-            Rectangle text = new Rectangle(left, row.Top, Math.Max(0, right - left), RowHeight);
-            TextRenderer.DrawText(g, item.Name, Font, text, textColor,
+            Rectangle textArea = new Rectangle(left, row.Top, Math.Max(0, right - left), RowHeight);
+            TextRenderer.DrawText(g, item.Name, Font, textArea, textColor,
                 TextFormatFlags.VerticalCenter | TextFormatFlags.Left | TextFormatFlags.EndEllipsis | TextFormatFlags.NoPrefix);
         }
 
