@@ -24,8 +24,6 @@ namespace ATSIICore.Library
         protected readonly Shower m_shower;
         protected readonly HelpEvent m_helpEvent;
         protected readonly ATS2IniFile _ats2INIFile;
-        protected readonly InstrumentOptions _instrumentOptions;
-        protected readonly PressToolOptionsFromIniFile _pressToolOptions;
 
         #endregion
 
@@ -43,8 +41,6 @@ namespace ATSIICore.Library
             m_shower = shower;
             m_helpEvent = helpEvent;
             _ats2INIFile = ats2INIFile;
-            _instrumentOptions = instrumentOptions;
-            _pressToolOptions = pressToolOptions;
 
             m_userControl.SelectedIndexChanged += OnSelectedIndexChanged;
             m_actionsView.ActionRequested += OnActionRequested;

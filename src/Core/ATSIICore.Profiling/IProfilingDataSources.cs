@@ -20,9 +20,6 @@ namespace ATSIICore.Profiling
     /// </summary>
     public interface IProfilingEnvironmentDataSource
     {
-        /// <summary>All profiling environments, in the store's order.</summary>
-        ProfilingEnvironmentItem[] GetProfilingEnvironments();
-
         /// <summary>The profiling environment with that id, or null when there is none.</summary>
         ProfilingEnvironmentItem GetProfilingEnvironment(int id);
 
@@ -35,9 +32,6 @@ namespace ATSIICore.Profiling
     /// </summary>
     public interface IProfilingOptionsDataSource
     {
-        /// <summary>All profiling options, in the store's order.</summary>
-        ProfilingOptionsItem[] GetProfilingOptionsItems();
-
         /// <summary>The profiling options with that id, or null when there are none.</summary>
         ProfilingOptionsItem GetProfilingOptions(int id);
 

@@ -75,8 +75,6 @@ namespace ATSIICore.Profiling
         {
         }
 
-        public ProfilingEnvironmentItem[] GetProfilingEnvironments() => Items();
-
         public ProfilingEnvironmentItem GetProfilingEnvironment(int id) => Find(id);
 
         public ProfilingEnvironmentItem GetProfilingEnvironment(string name) => Find(name);
@@ -91,8 +89,6 @@ namespace ATSIICore.Profiling
             : base(strFilePath, "Options", (id, name) => new ProfilingOptionsItem(id, name))
         {
         }
-
-        public ProfilingOptionsItem[] GetProfilingOptionsItems() => Items();
 
         public ProfilingOptionsItem GetProfilingOptions(int id) => Find(id);
 

@@ -14,20 +14,14 @@ namespace JobData
     /// </summary>
     public abstract class ProjectDataSource
     {
-        protected readonly IConfigurationSettings _configurationSettings;
-        protected readonly PressToolOptionsFromIniFile _pressToolOptions;
-        protected readonly ATS2IniFile _ats2INIFile;
         protected readonly IDefaultSystemCalSpaceType _defaultSystemCalSpaceType;
 
         /// <summary>
-        /// The settings are kept for the store; the configuration may be null when the store needs
-        /// no data folder.
+        /// Only the default calibration space is kept here: a template that names none reads as it.
+        /// A store takes the other settings it needs in its own constructor.
         /// </summary>
         protected ProjectDataSource(IConfigurationSettings configurationSettings, PressToolOptionsFromIniFile pressToolOptions, ATS2IniFile ats2INIFile, IDefaultSystemCalSpaceType defaultSystemCalSpaceType)
         {
-            _configurationSettings = configurationSettings;
-            _pressToolOptions = pressToolOptions;
-            _ats2INIFile = ats2INIFile;
             _defaultSystemCalSpaceType = defaultSystemCalSpaceType;
         }
 

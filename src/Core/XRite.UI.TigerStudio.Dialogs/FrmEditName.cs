@@ -109,9 +109,7 @@ namespace XRite.UI.TigerStudio.Dialogs
 
         private void UpdateOkEnabled()
         {
-            bool hasName = !string.IsNullOrWhiteSpace(_txtName.Text);
-            _btnOk.Enabled = hasName;
-            _btnOk.InActive = !hasName;
+            _btnOk.Enabled = !string.IsNullOrWhiteSpace(_txtName.Text);
         }
     }
 }
