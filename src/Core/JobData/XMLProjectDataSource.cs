@@ -86,7 +86,7 @@ namespace JobData
             {
                 jt.iProjectID = ids.Length == 0 ? 1 : ids.Max() + 1;
             }
-            _file.Store(WriteProject(jt));
+            _file.Store(document, WriteProject(jt));
         }
 
         /// <summary>

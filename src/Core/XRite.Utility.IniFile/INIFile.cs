@@ -19,24 +19,14 @@ namespace XRite.Utility.IniFile
 
         public string GetValue(string section, string key)
         {
-            string currentSection = null;
-            foreach (string line in ReadLines())
+            List<string> lines = ReadLines();
+            int index = FindKey(lines, section, key, out _);
+            if (index < 0)
             {
-                string trimmed = line.Trim();
-                if (IsSectionHeader(trimmed))
-                {
-                    currentSection = trimmed.Substring(1, trimmed.Length - 2).Trim();
-                }
-                else if (SameName(currentSection, section))
-                {
-                    int equals = trimmed.IndexOf('=');
-                    if (equals > 0 && SameName(trimmed.Substring(0, equals).Trim(), key))
-                    {
-                        return trimmed.Substring(equals + 1).Trim();
-                    }
-                }
+                return null;
             }
-            return null;
+            string trimmed = lines[index].Trim();
+            return trimmed.Substring(trimmed.IndexOf('=') + 1).Trim();
         }
 
         /// <summary>
@@ -46,8 +36,31 @@ namespace XRite.Utility.IniFile
         {
             List<string> lines = ReadLines();
             string entry = key + "=" + value;
+            int index = FindKey(lines, section, key, out int sectionEnd);
+            if (index >= 0)
+            {
+                lines[index] = entry;
+            }
+            else if (sectionEnd < 0)
+            {
+                lines.Add("[" + section + "]");
+                lines.Add(entry);
+            }
+            else
+            {
+                lines.Insert(sectionEnd, entry);
+            }
+            File.WriteAllLines(_strPath, lines);
+        }
+
+        /// <summary>
+        /// The index of the key's line in its section, or -1. sectionEnd is the index after the
+        /// section's header or last non-empty line, or -1 when the file has no such section.
+        /// </summary>
+        private static int FindKey(List<string> lines, string section, string key, out int sectionEnd)
+        {
             string currentSection = null;
-            int sectionEnd = -1;
+            sectionEnd = -1;
             for (int i = 0; i < lines.Count; i++)
             {
                 string trimmed = lines[i].Trim();
@@ -65,9 +78,7 @@ namespace XRite.Utility.IniFile
                     int equals = trimmed.IndexOf('=');
                     if (equals > 0 && SameName(trimmed.Substring(0, equals).Trim(), key))
                     {
-                        lines[i] = entry;
-                        File.WriteAllLines(_strPath, lines);
-                        return;
+                        return i;
                     }
                     if (trimmed.Length > 0)
                     {
@@ -75,17 +86,7 @@ namespace XRite.Utility.IniFile
                     }
                 }
             }
-
-            if (sectionEnd < 0)
-            {
-                lines.Add("[" + section + "]");
-                lines.Add(entry);
-            }
-            else
-            {
-                lines.Insert(sectionEnd, entry);
-            }
-            File.WriteAllLines(_strPath, lines);
+            return -1;
         }
 
         private List<string> ReadLines()

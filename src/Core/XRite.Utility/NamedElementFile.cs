@@ -75,7 +75,12 @@ namespace XRite.Utility
         /// <summary>Replaces the item of the element's name, or adds the element at the end.</summary>
         public void Store(XElement element)
         {
-            XDocument document = Load();
+            Store(Load(), element);
+        }
+
+        /// <summary>As Store(element), on the document the caller has already loaded.</summary>
+        public void Store(XDocument document, XElement element)
+        {
             XElement existing = Find(document, (string)element.Attribute(NAME));
             if (existing != null)
             {
