@@ -21,6 +21,11 @@ namespace JobTypeLibrary.Tests
     /// </summary>
     public abstract class LibraryTestFixture
     {
+        /// <summary>The seed templates of the data folder.</summary>
+        protected const string COATED = "Sheetfed Coated CMYK";
+        protected const string PERFECTOR = "Super Perfector Coated 5/5";
+        protected const string UNCOATED = "Sheetfed Uncoated CMYK";
+
         protected ConfigurationSettings m_configurationSettings;
         protected TestingINIFileFactory m_iniFileFactory;
         protected ATS2IniFile m_ats2IniFile;
@@ -66,7 +71,7 @@ namespace JobTypeLibrary.Tests
         /// <summary>The library's template file, read directly.</summary>
         protected XMLProjectDataSource LibraryFile
         {
-            get { return FileOfTemplates(Path.Combine(m_configurationSettings.DataFolder, ProjectDataSourceFactory.TEMPLATE_LIBRARY_FILE)); }
+            get { return FileOfTemplates(m_configurationSettings.GetDataFilePath(ProjectDataSourceFactory.TEMPLATE_LIBRARY_FILE)); }
         }
 
         protected XMLProfilingTargetDataSource ProfilingTargets

@@ -20,9 +20,6 @@ namespace JobTypeLibrary.Tests
     [TestFixture]
     public class TestEditorJobs : LibraryTestFixture
     {
-        private const string COATED = "Sheetfed Coated CMYK";
-        private const string PERFECTOR = "Super Perfector Coated 5/5";
-
         /// <summary>
         /// Stores the template as changed, opens it in the editor, lets the user act there and
         /// clicks Save.
@@ -116,7 +113,7 @@ namespace JobTypeLibrary.Tests
         public void TestOpeningATemplateOfAnotherCalibrationSpaceWarns()
         {
             m_shower.Dialogs.Enqueue(form => UserActions.Click(form, "_btnCancel"));
-            Act(EEditorAction.Edit, "Sheetfed Uncoated CMYK");
+            Act(EEditorAction.Edit, UNCOATED);
 
             StringAssert.Contains("does not match the calibration space of the system", m_shower.Messages.Single());
         }

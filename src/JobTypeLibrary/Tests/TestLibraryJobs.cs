@@ -16,10 +16,6 @@ namespace JobTypeLibrary.Tests
     [TestFixture]
     public class TestLibraryJobs : LibraryTestFixture
     {
-        private const string COATED = "Sheetfed Coated CMYK";
-        private const string PERFECTOR = "Super Perfector Coated 5/5";
-        private const string UNCOATED = "Sheetfed Uncoated CMYK";
-
         [Test]
         public void TestListShowsTheTemplatesOfTheLibraryFile()
         {
@@ -77,7 +73,7 @@ namespace JobTypeLibrary.Tests
         [Test]
         public void TestExportWritesTheTemplateToAJtlFile()
         {
-            m_shower.FileName = Path.Combine(m_configurationSettings.DataFolder, "export.jtl");
+            m_shower.FileName = m_configurationSettings.GetDataFilePath("export.jtl");
             Act(EEditorAction.Export, PERFECTOR);
 
             Project exported = FileOfTemplates(m_shower.FileName).LoadProject(PERFECTOR);
@@ -90,7 +86,7 @@ namespace JobTypeLibrary.Tests
         {
             // The file holds a new template and three whose names clash, answered Yes
             // (overwrite), No (import under a new name) and Cancel (skip).
-            m_shower.FileName = Path.Combine(m_configurationSettings.DataFolder, "import.jtl");
+            m_shower.FileName = m_configurationSettings.GetDataFilePath("import.jtl");
             XMLProjectDataSource file = FileOfTemplates(m_shower.FileName);
             foreach (string name in new[] { COATED, UNCOATED, PERFECTOR })
             {
@@ -117,7 +113,7 @@ namespace JobTypeLibrary.Tests
         [TestCase("not a template file", "Could not import")]
         public void TestImportOfAFileWithoutTemplatesChangesNothing(string content, string message)
         {
-            m_shower.FileName = Path.Combine(m_configurationSettings.DataFolder, "import.jtl");
+            m_shower.FileName = m_configurationSettings.GetDataFilePath("import.jtl");
             File.WriteAllText(m_shower.FileName, content);
             Act(EEditorAction.Import);
 
