@@ -64,9 +64,12 @@ namespace ATSIICore.ColorLibrary
         public abstract List<TemplateColorGroup> ListColorGroups();
 
         /// <summary>
-        /// Every group, in store order.
+        /// Every group, in store order: the same as ListColorGroups.
         /// </summary>
-        public abstract IList<TemplateColorGroup> GetTemplateColorGroups();
+        public virtual IList<TemplateColorGroup> GetTemplateColorGroups()
+        {
+            return ListColorGroups();
+        }
 
         public abstract TemplateColorGroup LoadTemplateColorGroup(string colorGroupName);
 

@@ -163,11 +163,6 @@ namespace ATSIICore.ColorLibrary
             return Groups(Load()).Select(ReadGroup).ToList();
         }
 
-        public override IList<TemplateColorGroup> GetTemplateColorGroups()
-        {
-            return ListColorGroups();
-        }
-
         public override TemplateColorGroup LoadTemplateColorGroup(string colorGroupName)
         {
             return ReadGroup(GetGroup(Load(), colorGroupName));
